@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using JDELogAnalyzer.Annotations;
-using JDELogAnalyzer.Helper;
 using JDELogAnalyzer.Model;
 
 namespace JDELogAnalyzer

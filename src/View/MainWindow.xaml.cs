@@ -629,7 +629,7 @@ namespace JDELogAnalyzer.View
 			}
 
 			SqlQueryListViewItemViewModel? sqlQueryListViewItemViewModel = item as SqlQueryListViewItemViewModel;
-			JDELogAnalyzer.Model.SqlQuery? sqlQuery = sqlQueryListViewItemViewModel?.SqlQuery;
+			SqlQueryDataModel? sqlQuery = sqlQueryListViewItemViewModel?.SqlQuery;
 
 			// The filter is read on each call, so a changed SqlQueryFilter takes effect on the
 			// next Refresh of the view.

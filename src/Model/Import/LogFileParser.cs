@@ -64,7 +64,7 @@ namespace JDELogAnalyzer.Model.Import
                 // A null result ends the whole parse, not just one block, so a stray end marker or
                 // argument line stops reading at that point. An empty file never enters the loop,
                 // so lineCount is never zero in the division below.
-                while (ReadDataStructure(streamReader, linesRead) is DataStructure item)
+                while (ReadDataStructure(streamReader, linesRead, logFileDataModel.SqlQueries) is DataStructure item)
                 {
                     linesRead += item.LinesRead;
                     // Integer percent of lines consumed; for example, 250 of 1000 lines gives 25.
@@ -87,7 +87,7 @@ namespace JDELogAnalyzer.Model.Import
                             BsfnDataModel dataModel = new BsfnDataModel(item.Name, current, item.LineNumber);
                             foreach (DataStructure.DataItem dataItem in item.DataItems)
                             {
-                                dataModel.Parameters[dataItem.Index] = new BsfnParameterDataModel(dataItem.Type, dataItem.Item, dataItem.Value);
+                                dataModel.Parameters[dataItem.Index] = new BsfnParameterDataModel(dataItem.Type, dataItem.Item, dataItem.Value, "");
                             }
 
                             if (current == null)
@@ -149,7 +149,7 @@ namespace JDELogAnalyzer.Model.Import
         /// startLineNumber plus the lines read in this call; for example, a start of 100 and the
         /// third line read give 103.
         /// </summary>
-        private static DataStructure ReadDataStructure(StreamReader streamReader, int startLineNumber)
+        private static DataStructure ReadDataStructure(StreamReader streamReader, int startLineNumber, List<SqlQueryDataModel> trailingQueries)
         {
             DataStructure dataStructure = null;
             List<SqlQueryDataModel> queries = new List<SqlQueryDataModel>();
@@ -270,6 +270,9 @@ namespace JDELogAnalyzer.Model.Import
             }
 
             Console.WriteLine("End of input.");
+            // Queries after the last complete block belong to no block, so they go straight to
+            // the result.
+            trailingQueries.AddRange(queries);
             return null;
         }
 
