@@ -1,5 +1,6 @@
 using JDELogAnalyzer.Annotations;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace JDELogAnalyzer.Model
@@ -69,9 +70,9 @@ namespace JDELogAnalyzer.Model
         }
 
         /// <summary>
-        /// Text types are empty when null or "". Every other type, including unknown names, goes
-        /// through Convert.ToDecimal with the current culture: a null value counts as empty, and a
-        /// non-numeric value throws FormatException.
+        /// Text types are empty when null or "". Every other type, including unknown names, is empty
+        /// when null, "" or a number equal to zero, read with the invariant culture; non-numeric
+        /// text is not empty.
         /// </summary>
         public static bool IsValueEmpty(string type, string value)
         {
@@ -82,7 +83,8 @@ namespace JDELogAnalyzer.Model
                 case "CHAR":
                     return string.IsNullOrEmpty(value);
                 default:
-                    return System.Convert.ToDecimal(value) == 0;
+                    return string.IsNullOrEmpty(value)
+                           || decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal number) && number == 0;
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using JDELogAnalyzer.Model;
 using JDELogAnalyzer.Model.Export;
 
@@ -118,7 +119,19 @@ namespace JDELogAnalyzer.Tests
             Assert.True(BsfnDataType.IsValueEmpty("MATH_NUMERIC", "0.00"));
             Assert.True(BsfnDataType.IsValueEmpty("ID", null));
             Assert.False(BsfnDataType.IsValueEmpty("MATH_NUMERIC", "-1"));
-            Assert.Throws<FormatException>(() => BsfnDataType.IsValueEmpty("MATH_NUMERIC", "abc"));
+            Assert.True(BsfnDataType.IsValueEmpty("MATH_NUMERIC", ""));
+            Assert.False(BsfnDataType.IsValueEmpty("ID", "abc"));
+
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+            try
+            {
+                Assert.True(BsfnDataType.IsValueEmpty("MATH_NUMERIC", "0.00"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
