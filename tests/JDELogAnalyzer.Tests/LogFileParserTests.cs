@@ -109,13 +109,17 @@ namespace JDELogAnalyzer.Tests
                 "a line without a timestamp",
                 "",
                 "Jan 15 10:00:00.000003 - 100/22 B two",
-                "Jan 15 10:00:00.000004 - 100/11 A two");
+                "Jan 15 10:00:00.000004 - 100/11 A two",
+                "Jan  9 10:00:00.000005 - 100/33 C one",
+                "Jan 9 10:00:00.000006 - 100/33 C two");
 
             new LogFileParser().RepairLogFile(path);
 
             string repaired = Path.Combine(Path.GetDirectoryName(path), "debug_repaired.log");
             Assert.Equal(new[]
             {
+                "Jan  9 10:00:00.000005 - 100/33 C one",
+                "Jan 9 10:00:00.000006 - 100/33 C two",
                 "Jan 15 10:00:00.000001 - 100/11 A one",
                 "Jan 15 10:00:00.000004 - 100/11 A two",
                 "Jan 15 10:00:00.000002 - 100/22 B one",

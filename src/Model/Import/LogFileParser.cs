@@ -135,8 +135,10 @@ namespace JDELogAnalyzer.Model.Import
             catch (Exception e)
             {
                 // When the switch throws, linesRead already includes the failing block, so the
-                // range covers it. The partial tree and queries are still returned.
-                logFileDataModel.FatalError = string.Format("An error occurred while reading the file, between lines {0} and {1}\n\nError message: {2}", previousLinesRead + 1, linesRead, e.Message);
+                // range covers it. When reading the block throws, linesRead was not advanced and
+                // the range runs to the end of the file. The partial tree and queries are still
+                // returned.
+                logFileDataModel.FatalError = string.Format("An error occurred while reading the file, between lines {0} and {1}\n\nError message: {2}", previousLinesRead + 1, linesRead > previousLinesRead ? linesRead : lineCount, e.Message);
             }
 
             streamReader.Close();
@@ -344,9 +346,9 @@ namespace JDELogAnalyzer.Model.Import
 
                 if (!DateTime.TryParseExact(
                         timestampStr,
-                        "MMM dd HH:mm:ss.ffffff",
+                        "MMM d HH:mm:ss.ffffff",
                         CultureInfo.InvariantCulture,
-                        DateTimeStyles.None,
+                        DateTimeStyles.AllowInnerWhite,
                         out DateTime timestamp))
                 {
                     continue;
@@ -361,6 +363,8 @@ namespace JDELogAnalyzer.Model.Import
 
                 linesByThread[threadId].Add(line);
             }
+
+            streamReader.Close();
 
             // Sort threads by the timestamp of their first entry
             List<string> mergedLines = linesByThread
