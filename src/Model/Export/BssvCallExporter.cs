@@ -36,12 +36,12 @@ namespace JDELogAnalyzer.Model.Export
                             switch (row.Type)
                             {
                                 // String-like types become quoted Java literals; every other type
-                                // is wrapped in a MathNumeric constructor. The input value is
-                                // inserted as is, so a value holding a quote is not escaped.
+                                // is wrapped in a MathNumeric constructor. Backslashes and quotes
+                                // in a text value are escaped.
                                 case "STRING":
                                 case "JDEDATE":
                                 case "CHAR":
-                                    newVal = "\"" + row.InputValue + "\"";
+                                    newVal = "\"" + row.InputValue.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
                                     break;
                                 default:
                                     newVal = "new MathNumeric(" + row.InputValue + ")";
