@@ -58,7 +58,7 @@ namespace JDELogAnalyzer.View
             // Compares against the assembly version, not the file product version shown in the
             // dialog.
             var version = typeof(AboutWindow).Assembly.GetName().Version;
-            var client = new HttpClient();
+            using var client = new HttpClient();
             HttpResponseMessage response;
             try
             {

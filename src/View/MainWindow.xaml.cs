@@ -448,6 +448,7 @@ namespace JDELogAnalyzer.View
 			// Clears the selection so export and the parameter grid do not refer to a call from
 			// the file being replaced.
 			SelectedBsfnTreeViewItemViewModel = null;
+			ParameterDataGridModel = null;
 
 			BackgroundWorker backgroundWorker = new BackgroundWorker();
 			backgroundWorker.DoWork += BackgroundWorker_ParseLogFile;
@@ -507,6 +508,8 @@ namespace JDELogAnalyzer.View
 			ApplicationDataModel = null;
 			BsfnTreeViewModel = null;
 			SqlQueryListViewModel = null;
+			OnPropertyChanged(nameof(BsfnTreeViewModel));
+			SqlQueryListView.ItemsSource = null;
 
 			StatusLabel.Text = "Ready";
 			ProgressBar.Value = 0;
@@ -514,6 +517,13 @@ namespace JDELogAnalyzer.View
 			MainTabControl.Visibility = Visibility.Visible;
 			OpenButton.Visibility = Visibility.Visible;
 			RepairButton.Visibility = Visibility.Visible;
+
+			// The parser threw, for example because the file could not be read.
+			if (e.Error != null)
+			{
+				new MessageWindow { Owner = this, Title = "Error", Message = e.Error.Message }.ShowDialog();
+				return;
+			}
 
 			LogFileDataModel logFile = (LogFileDataModel)e.Result;
 
@@ -559,6 +569,12 @@ namespace JDELogAnalyzer.View
 			MainTabControl.Visibility = Visibility.Visible;
 			OpenButton.Visibility = Visibility.Visible;
 			RepairButton.Visibility = Visibility.Visible;
+
+			if (e.Error != null)
+			{
+				new MessageWindow { Owner = this, Title = "Error", Message = e.Error.Message }.ShowDialog();
+				return;
+			}
 
 			new MessageWindow { Owner = this, Title = "Finished", Message = "The selected file has been repaired." }.ShowDialog();
 		}
@@ -641,21 +657,35 @@ namespace JDELogAnalyzer.View
 		/// </summary>
 		private async Task FilterTreeViewAsync()
 		{
+			// After a failed load there is no tree to filter.
+			if (BsfnTreeViewModel == null)
+			{
+				return;
+			}
+
 			ShowLoadingStateWithStatusLabel(true, "Filtering...");
 
 			// Give WPF time to update the UI
 			await Task.Delay(50);
 
-			// With every filter empty the tree is rebuilt from the full model instead of filtered,
-			// so resetting the filters restores all BSFN calls.
-			if (new[] { BsfnNameFilter, ParameterNameFilter, InputValueFilter, OutputValueFilter }.All(string.IsNullOrEmpty))
+			try
 			{
-				BsfnTreeViewModel = new BsfnTreeViewModel(ApplicationDataModel.BsfnDataModels);
-				OnPropertyChanged(nameof(BsfnTreeViewModel));
+				// With every filter empty the tree is rebuilt from the full model instead of
+				// filtered, so resetting the filters restores all BSFN calls.
+				if (new[] { BsfnNameFilter, ParameterNameFilter, InputValueFilter, OutputValueFilter }.All(string.IsNullOrEmpty))
+				{
+					BsfnTreeViewModel = new BsfnTreeViewModel(ApplicationDataModel.BsfnDataModels);
+					OnPropertyChanged(nameof(BsfnTreeViewModel));
+				}
+				else
+				{
+					BsfnTreeViewModel.Filter(BsfnNameFilter, ParameterNameFilter, InputValueFilter, OutputValueFilter);
+				}
 			}
-			else
+			catch (Exception e)
 			{
-				BsfnTreeViewModel.Filter(BsfnNameFilter, ParameterNameFilter, InputValueFilter, OutputValueFilter);
+				// Nothing awaits this task, so the error is shown here.
+				new MessageWindow { Owner = this, Title = "Error", Message = e.Message }.ShowDialog();
 			}
 
 			// A previously selected item may no longer be in the filtered tree, so the selection
@@ -671,7 +701,16 @@ namespace JDELogAnalyzer.View
 			// Give WPF time to update the UI
 			await Task.Delay(50);
 
-			CollectionViewSource.GetDefaultView(SqlQueryListView.ItemsSource).Refresh();
+			try
+			{
+				// There is no view to refresh while no file is loaded.
+				CollectionViewSource.GetDefaultView(SqlQueryListView.ItemsSource)?.Refresh();
+			}
+			catch (Exception e)
+			{
+				// Nothing awaits this task, so the error is shown here.
+				new MessageWindow { Owner = this, Title = "Error", Message = e.Message }.ShowDialog();
+			}
 
 			ShowLoadingStateWithStatusLabel(false, "Ready");
 		}
