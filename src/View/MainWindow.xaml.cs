@@ -138,14 +138,14 @@ namespace JDELogAnalyzer.View
 			DataContext = this;
 
 			// Keyboard shortcut to open the file dialog (Ctrl + O)
-			RoutedCommand exportCommand = new RoutedCommand();
-			exportCommand.InputGestures.Add(new KeyGesture(Key.O, ModifierKeys.Control));
-			CommandBindings.Add(new CommandBinding(exportCommand, OpenCommand));
+			RoutedCommand openCommand = new RoutedCommand();
+			openCommand.InputGestures.Add(new KeyGesture(Key.O, ModifierKeys.Control));
+			CommandBindings.Add(new CommandBinding(openCommand, OpenCommand));
 
 			// Keyboard shortcut to export the selected BSFN data (Ctrl + E)
-			RoutedCommand openCommand = new RoutedCommand();
-			openCommand.InputGestures.Add(new KeyGesture(Key.E, ModifierKeys.Control));
-			CommandBindings.Add(new CommandBinding(openCommand, ExportCommand));
+			RoutedCommand exportCommand = new RoutedCommand();
+			exportCommand.InputGestures.Add(new KeyGesture(Key.E, ModifierKeys.Control));
+			CommandBindings.Add(new CommandBinding(exportCommand, ExportCommand));
 
 			// Keyboard shortcut to show about page (Ctrl + I)
 			RoutedCommand aboutCommand = new RoutedCommand();
@@ -370,8 +370,7 @@ namespace JDELogAnalyzer.View
 				return;
 			}
 
-			IList selectedItems = SqlQueryListView.SelectedItems;
-			CopyToClipboard(selectedItems);
+			CopyToClipboard(SqlQueryListView.SelectedItems);
 		}
 
 		private void SqlQueryFilterTextBox_OnTextChanged(object sender, TextChangedEventArgs e)
@@ -601,7 +600,7 @@ namespace JDELogAnalyzer.View
 					ProgressBar.IsIndeterminate = true;
 				}
 
-				ProgressBar.Value = Convert.ToInt32(percentProgress);
+				ProgressBar.Value = percentProgress;
 			});
 		}
 
