@@ -38,22 +38,22 @@ namespace JDELogAnalyzer.Model.Export
         /// </summary>
         protected static int MaxTypeLength(SortedList<int, BsfnParameterDataModel> parameters, bool excludeBlankAndZeroInput, bool includeHeading)
         {
-            var max = parameters.Where(x => (!excludeBlankAndZeroInput || !x.Value.IsInputEmpty)).Select(x => x.Value.Type.Length);
-            var result = max.Any() ? max.Max() : 0;
+            var lengths = parameters.Where(x => (!excludeBlankAndZeroInput || !x.Value.IsInputEmpty)).Select(x => x.Value.Type.Length);
+            var result = lengths.Any() ? lengths.Max() : 0;
 
             return includeHeading ? Math.Max(result, "Type".Length) : result;
         }
         protected static int MaxItemLength(SortedList<int, BsfnParameterDataModel> parameters, bool excludeBlankAndZeroInput, bool includeHeading)
         {
-            var max = parameters.Where(x => (!excludeBlankAndZeroInput || !x.Value.IsInputEmpty)).Select(x => x.Value.Item.Length);
-            var result = max.Any() ? max.Max() : 0;
+            var lengths = parameters.Where(x => (!excludeBlankAndZeroInput || !x.Value.IsInputEmpty)).Select(x => x.Value.Item.Length);
+            var result = lengths.Any() ? lengths.Max() : 0;
 
             return includeHeading ? Math.Max(result, "Item".Length) : result;
         }
         protected static int MaxInputLength(SortedList<int, BsfnParameterDataModel> parameters, bool excludeBlankAndZeroInput, bool includeHeading)
         {
-            var max = parameters.Where(x => (!excludeBlankAndZeroInput || !x.Value.IsInputEmpty)).Select(x => x.Value.InputValue.Length);
-            var result = max.Any() ? max.Max() : 0;
+            var lengths = parameters.Where(x => (!excludeBlankAndZeroInput || !x.Value.IsInputEmpty)).Select(x => x.Value.InputValue.Length);
+            var result = lengths.Any() ? lengths.Max() : 0;
 
             return includeHeading ? Math.Max(result, "Input".Length) : result;
         }
@@ -63,8 +63,8 @@ namespace JDELogAnalyzer.Model.Export
         /// </summary>
         protected static int MaxOutputLength(SortedList<int, BsfnParameterDataModel> parameters, bool excludeBlankAndZeroInput, bool includeHeading)
         {
-            var max = parameters.Where(x => (!excludeBlankAndZeroInput || !x.Value.IsInputEmpty)).Select(x => x.Value.OutputValue.Length);
-            var result = max.Any() ? max.Max() : 0;
+            var lengths = parameters.Where(x => (!excludeBlankAndZeroInput || !x.Value.IsInputEmpty)).Select(x => x.Value.OutputValue.Length);
+            var result = lengths.Any() ? lengths.Max() : 0;
 
             return includeHeading ? Math.Max(result, "Output".Length) : result;
         }

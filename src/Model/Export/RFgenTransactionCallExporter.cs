@@ -44,11 +44,11 @@ namespace JDELogAnalyzer.Model.Export
                             var item = BsfnDataType.StripPrefix(row.Type, row.Item);
                             var asItem = ("em" + BsfnDataModel.Name + ".Param(\"" + item + "\")").PadRight(columnWidth);
 
-                            var newVal =  (type == "STRING" || type == "JDEDATE" || type == "CHAR") ? "\"" + currentValue.Replace("\"", "\"\"") + "\"" : currentValue;
+                            var newVal = (type == "STRING" || type == "JDEDATE" || type == "CHAR") ? "\"" + currentValue.Replace("\"", "\"\"") + "\"" : currentValue;
 
                             // The value is padded to the item width, so lines can carry trailing
                             // spaces.
-                            sb.Append("\r\n" + asItem + " = " + newVal.PadRight(itemMaxLength) + "");
+                            sb.Append("\r\n" + asItem + " = " + newVal.PadRight(itemMaxLength));
                         }
                     }
 
