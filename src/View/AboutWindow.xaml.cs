@@ -8,7 +8,7 @@ using System.Windows.Navigation;
 namespace JDELogAnalyzer.View
 {
     /// <summary>
-    /// Interaction logic for About.xaml
+    /// Interaction logic for AboutWindow.xaml
     /// </summary>
     public partial class AboutWindow : Window
     {

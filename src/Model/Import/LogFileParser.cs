@@ -198,8 +198,7 @@ namespace JDELogAnalyzer.Model.Import
                             {
                                 // A number too large for int throws OverflowException, which
                                 // ParseLogFile reports as FatalError.
-                                int returnValue = Convert.ToInt32(match.Groups[1].Value);
-                                dataStructure.ReturnValue = returnValue;
+                                dataStructure.ReturnValue = Convert.ToInt32(match.Groups[1].Value);
                                 dataStructure.Queries = queries;
                                 dataStructure.LinesRead = lineCount;
                                 return dataStructure;
@@ -378,9 +377,9 @@ namespace JDELogAnalyzer.Model.Import
             string extension = Path.GetExtension(inputPath);
             // For example, C:\logs\app.log becomes C:\logs\app_repaired.log. An existing file with
             // that name is overwritten.
-            string outputPath = filenameWithoutExtension + "_repaired" + extension;
+            string outputFileName = filenameWithoutExtension + "_repaired" + extension;
 
-            using (StreamWriter outputFile = new StreamWriter(Path.Combine(directory, outputPath)))
+            using (StreamWriter outputFile = new StreamWriter(Path.Combine(directory, outputFileName)))
             {
                 foreach (string mergedLine in mergedLines)
                 {
